@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LevelTrigger : MonoBehaviour {
+
+	public int level;
+
+	void OnTriggerEnter()
+	{
+		smoothfollow.self.SetCurAttribute(level);
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Both methods are empty, so this component has no effect.
+/// </summary>
+public class PlayerState : MonoBehaviour {
+
+	void Start () {
+	
+	
+	}
+	
+	void Update () {
+	
+	}
+}
