@@ -22,6 +22,7 @@ public class BetaPanel : MonoBehaviour
     void Start()
     {
         SignState();
+        LoadStartAd();
     }
   
     void OnEnable()
