@@ -106,8 +106,11 @@ public class JobTests : GameTest
 		Assert.Equal(1, P.attribute.CurCoin);
 		Assert.True(P.attribute.CurScore >= score + P.minSpeed);
 		GameObject flying = At("UI/PanelManager/RunningPanel/EatenCoin(Clone)");
-		Assert.NotNull(flying);
-		Run("wait 1.1");
+		Vector3 counter = RunningPanel.self.coinToTransform.position;
+		float away = Vector3.Distance(flying.transform.position, counter);
+		Run("wait 0.9");
+		Assert.True(Vector3.Distance(flying.transform.position, counter) < away * 0.2f);
+		Run("wait 0.2");
 		Assert.False(flying);
 
 		P.attribute.curCoin = 99;
@@ -116,7 +119,6 @@ public class JobTests : GameTest
 		Assert.Equal(4, Data.self.Life);
 		Assert.True(RunningPanel.self.lifeReward.activeSelf);
 
-		Run("key D", "wait 1", "enter RoadJunction/turn_both", "key D", "wait 1");
 		EnterNearest<MagnetTrigger>();
 		Run("wait 0.1");
 		Assert.True(P.magnetObj.activeSelf);
@@ -477,8 +479,7 @@ public class JobTests : GameTest
 		coin.gameObject.SetActive(true);
 		Assert.Equal(Vector3.zero, coin.coinBody.localPosition);
 		Run("enter \"" + coin.name + "\"", "send UI/PanelManager ShowPause");
-		Assert.Null(At("EatenCoin(Clone)"));
-		Assert.False(Engine.Objects.Any(o => o.name == "EatenCoin(Clone)"));
+		Assert.DoesNotContain(Engine.Objects, o => o.name == "EatenCoin(Clone)");
 		GameObject end = At("RoadJunction/RoadEnd");
 		end.GetComponent<Collider>().enabled = false;
 		end.SetActive(false);
