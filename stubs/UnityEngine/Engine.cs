@@ -184,7 +184,7 @@ namespace UnityEngine
 				else if (!should && b.live)
 				{
 					b.live = false;
-					if (!go.activeInHierarchy) coroutines.ForEach(co => co.done |= co.owner == b);
+					if (!go.activeInHierarchy) coroutines.ForEach(co => co.done |= ReferenceEquals(co.owner, b));
 					Call(b, "OnDisable", null);
 				}
 			}

@@ -15,8 +15,8 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) => !ReferenceEquals(o, null) && !o.destroyed;
 		public static bool operator ==(Object a, Object b)
 		{
-			bool aLive = a, bLive = b;
-			if (!aLive || !bLive) return aLive == bLive;
+			if (ReferenceEquals(a, null)) return !b;
+			if (ReferenceEquals(b, null)) return !a;
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) => !(a == b);
