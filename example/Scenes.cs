@@ -366,6 +366,7 @@ public static class Scenes
 		DailyPanel daily = Add<DailyPanel>("Daily", ui);
 		daily.dailyTween = Add<TweenScale>("DailyTween", daily.transform);
 		daily.dailyTween.from = new Vector3(0.1f, 0.1f, 1);
+		daily.dailyTween.to = Vector3.one;
 		daily.dailyTween.duration = 0.5f;
 		daily.dailyTween.gameObject.SetActive(false);
 	}

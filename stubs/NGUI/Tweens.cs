@@ -2,9 +2,10 @@
 // frame. TweenColor drives its own color, TweenScale its object's localScale.
 using UnityEngine;
 
-public abstract class UITweener : MonoBehaviour
+public abstract class UITweener<V> : MonoBehaviour
 {
 	public float duration = 1;
+	public V from, to;
 	float factor;
 	bool forward = true;
 
@@ -21,13 +22,16 @@ public abstract class UITweener : MonoBehaviour
 		enabled = true;
 	}
 
-	protected static T Begin<T>(GameObject go, float duration) where T : UITweener
+	protected static T Begin<T>(GameObject go, float duration, V from, V to) where T : UITweener<V>
 	{
 		T tween = go.GetComponent<T>() ?? go.AddComponent<T>();
 		tween.duration = duration;
+		tween.from = from;
+		tween.to = to;
 		tween.factor = 0;
 		tween.forward = true;
 		tween.enabled = true;
+		tween.Sample(0);
 		return tween;
 	}
 
@@ -41,34 +45,18 @@ public abstract class UITweener : MonoBehaviour
 	protected abstract void Sample(float t);
 }
 
-public class TweenColor : UITweener
+public class TweenColor : UITweener<Color>
 {
-	public Color from, to, color;
+	public Color color;
 
-	public static TweenColor Begin(GameObject go, float duration, Color from, Color to)
-	{
-		TweenColor tween = Begin<TweenColor>(go, duration);
-		tween.from = from;
-		tween.to = to;
-		tween.Sample(0);
-		return tween;
-	}
+	public static TweenColor Begin(GameObject go, float duration, Color from, Color to) => Begin<TweenColor>(go, duration, from, to);
 
 	protected override void Sample(float t) => color = Color.Lerp(from, to, t);
 }
 
-public class TweenScale : UITweener
+public class TweenScale : UITweener<Vector3>
 {
-	public Vector3 from, to = Vector3.one;
-
-	public static TweenScale Begin(GameObject go, float duration, Vector3 from, Vector3 to)
-	{
-		TweenScale tween = Begin<TweenScale>(go, duration);
-		tween.from = from;
-		tween.to = to;
-		tween.Sample(0);
-		return tween;
-	}
+	public static TweenScale Begin(GameObject go, float duration, Vector3 from, Vector3 to) => Begin<TweenScale>(go, duration, from, to);
 
 	protected override void Sample(float t) => transform.localScale = Vector3.Lerp(from, to, t);
 }
