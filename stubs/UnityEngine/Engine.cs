@@ -16,7 +16,7 @@ namespace UnityEngine
 		internal static readonly List<Pending> invokes = new List<Pending>();
 		internal static readonly List<(string scene, AsyncOperation operation)> loads = new List<(string, AsyncOperation)>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string), (MethodInfo method, Type parameter)> methods = new Dictionary<(Type, string), (MethodInfo, Type)>();
 		static bool loading;
 
 		/// <summary>Every line logged since the last reset; errors start with "ERROR ".</summary>
@@ -226,19 +226,18 @@ namespace UnityEngine
 		internal static bool Call(MonoBehaviour b, string name, object arg)
 		{
 			Type type = b.GetType();
-			if (!methods.TryGetValue((type, name), out MethodInfo m))
+			if (!methods.TryGetValue((type, name), out var found))
 			{
+				MethodInfo m = null;
 				for (Type t = type; m == null && t != typeof(MonoBehaviour); t = t.BaseType)
 					m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 						.FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
-				methods[(type, name)] = m;
+				methods[(type, name)] = found = (m, m?.GetParameters().FirstOrDefault()?.ParameterType);
 			}
-			if (m == null) return false;
+			if (found.method == null) return false;
 			try
 			{
-				ParameterInfo[] ps = m.GetParameters();
-				object[] args = ps.Length == 0 ? null : new[] { Convert(arg, ps[0].ParameterType) };
-				m.Invoke(b, args);
+				found.method.Invoke(b, found.parameter == null ? null : new[] { Convert(arg, found.parameter) });
 			}
 			catch (TargetInvocationException e) { LogException(e.InnerException); }
 			catch (Exception e) { LogException(e); }
