@@ -329,6 +329,8 @@ public static class Scenes
 		challengeRunning.tutorialObj = Obj("Tutorial", challengeRunning.transform);
 		hints = Hints(challengeRunning.tutorialObj.transform);
 		challengeRunning.turnTur = hints[0]; challengeRunning.upTur = hints[1]; challengeRunning.downTur = hints[2]; challengeRunning.tiltTur = hints[3];
+		// Only ShowTutorial turns a hint on here, so the four are saved hidden.
+		foreach (GameObject hint in hints) hint.SetActive(false);
 
 		FailPanel fail = Add<FailPanel>("FailPanel", root);
 		pm.failPanel = fail.gameObject;
@@ -359,6 +361,8 @@ public static class Scenes
 		pm.ourGamePanel = ours.gameObject;
 		Add<OurGameButton>("Game1", ours.transform).packageName = "com.example.othergame";
 		Add<OurGameButton>("Game2", ours.transform);
+		Add<GenuineVerify>("Genuine", ours.transform);
+		Add<IphoneGameButton>("IphoneGame", ours.transform).url = "https://apps.apple.com/app/id000000000";
 		Add<MoneyWarnPanel>("MoneyWarnPanel", root);
 
 		LoadingPanel loading = Add<LoadingPanel>("Loading", ui);

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -215,7 +216,10 @@ public class JobTests : GameTest
 		Assert.Equal("" + score, Label("FailPanel/Score"));
 		Assert.Equal("" + distance, Label("FailPanel/Distance"));
 		Run("send UI/PanelManager/FailPanel AndroidShare");
-		Assert.Contains(Engine.Log, l => l.StartsWith("Android com.synolin.share.ShareAndroid.Share(com.unity3d.player.UnityPlayer.currentActivity, Tinybee Dash : Christmas, Tinybee Dash : "));
+		string share = Engine.Log.Single(l => l.StartsWith("Android com.synolin.share.ShareAndroid.Share(com.unity3d.player.UnityPlayer.currentActivity, "));
+		FailPanel fail = At("UI/PanelManager/FailPanel").GetComponent<FailPanel>();
+		MethodInfo message = typeof(FailPanel).GetMethod("ShareMessage", BindingFlags.NonPublic | BindingFlags.Instance);
+		Assert.Contains(Enumerable.Range(0, 50).Select(_ => (string)message.Invoke(fail, null)), m => share.EndsWith(", " + m + ")"));
 		Run("send UI/PanelManager/FailPanel ReturnToMain");
 		Assert.Equal(new[] { "MainPanel" }, Panels());
 		Assert.Equal("" + score, Pref("MaxScore"));
@@ -264,6 +268,8 @@ public class JobTests : GameTest
 		Assert.Equal(item.position - Vector3.forward, ChallengePanel.self.selectedFollow.transform.position);
 		Run("send UI/PanelManager StartChallenge", "wait 0.2");
 		Assert.NotNull(At("/Level4"));
+		ChallengeRunningPanel running = ChallengeRunningPanel.self;
+		Assert.DoesNotContain(new[] { running.turnTur, running.upTur, running.downTur, running.tiltTur }, hint => hint.activeSelf);
 		Run("enter Level4/Treasure0", "enter Level4/Treasure1", "wait 0.1");
 		Assert.Equal("2/10", ChallengeRunningPanel.self.treasureLabel.text);
 		Run("enter Level4/Trap", "wait 1.1", "send UI/PanelManager/ChallengeFailPanel ReturnToMain", "send UI/PanelManager ClickChallenge",
@@ -392,6 +398,9 @@ public class JobTests : GameTest
 		Run("send UI/PanelManager/OurGamePanel/Game1 OnClick", "send UI/PanelManager/OurGamePanel/Game2 OnClick");
 		Assert.Contains("OpenURL https://market.android.com/details?id=com.example.othergame", Engine.Log);
 		Assert.Contains("OpenURL https://market.android.com/details?id=com.obvanex.zhangfeirun", Engine.Log);
+		Run("send UI/PanelManager/OurGamePanel/Genuine DownloadGenuine", "send UI/PanelManager/OurGamePanel/IphoneGame OnClick");
+		Assert.Contains(Engine.Log, l => l.StartsWith("OpenURL market://details?id="));
+		Assert.Contains("OpenURL " + At("UI/PanelManager/OurGamePanel/IphoneGame").GetComponent<IphoneGameButton>().url, Engine.Log);
 		Run("send UI/PanelManager/OurGamePanel Back");
 		Assert.Equal(new[] { "MainPanel" }, Panels());
 	}
@@ -428,7 +437,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void J22_MD5CodeRoundTrips()
 	{
-		foreach (string text in new[] { "abc", "abcd", "abcde", "Tinybee Dash 2026" })
+		foreach (string text in new[] { "abc", "abcd", "abcde", "run, jump, slide 2026" })
 			Assert.Equal(text, MD5Code.Decode(MD5Code.Encode(text)));
 	}
 
