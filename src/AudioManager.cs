@@ -17,6 +17,12 @@ public class AudioManager : MonoBehaviour {
 		Data.effectEvent += OnEffectVolumnChange;
 	}
 
+	void OnDestroy()
+	{
+		Data.musicEvent -= OnMusicVolumnChange;
+		Data.effectEvent -= OnEffectVolumnChange;
+	}
+
 	void Start()
 	{
 		// Applies the saved volumes once at startup, because the events only fire on later

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public class DailyPanel : MonoBehaviour
@@ -8,9 +9,9 @@ public class DailyPanel : MonoBehaviour
     void Start ()
     {
         DateTime now = DateTime.Today;
-        // LastPlayDate must hold a parsable date, or DateTime.Parse throws. It is saved in the
-        // culture-dependent short format.
-        DateTime lastPlayDate = DateTime.Parse(Data.self.LastPlayDate);
+        // LastPlayDate must hold a parsable date, or DateTime.Parse throws. It is saved and read
+        // in the invariant culture's short format, so a change of device locale reads it back.
+        DateTime lastPlayDate = DateTime.Parse(Data.self.LastPlayDate, CultureInfo.InvariantCulture);
         Debug.Log("today str = " + now.ToShortDateString());
         Debug.Log("last day value = " + Data.self.LastPlayDate + "  last day str = "+ lastPlayDate.ToShortDateString());
 
@@ -20,7 +21,7 @@ public class DailyPanel : MonoBehaviour
         // The tween hides after 3 s.
         if(now != lastPlayDate)
         {
-            Data.self.LastPlayDate = now.ToShortDateString();
+            Data.self.LastPlayDate = now.ToString("d", CultureInfo.InvariantCulture);
             Data.self.Life += 3;
             dailyTween.gameObject.SetActive(true);
             dailyTween.Reset();

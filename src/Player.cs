@@ -276,21 +276,24 @@ public class Player : MonoBehaviour {
 		if(turnType==TurnType.none)
 			return ;
 		
-		if(m_gestureId==Gesture.left){
+		// A left-only box ignores a right gesture and a right-only box a left one.
+		if(m_gestureId==Gesture.left && turnType!=TurnType.right){
 			turnDirection=-1;
-		}else if(m_gestureId==Gesture.right){
+		}else if(m_gestureId==Gesture.right && turnType!=TurnType.left){
 			turnDirection=1;
 		}
 		
+		// When the window closes, a direction chosen too late is dropped with it.
 		if(turnDelayTime>0){
 			turnDelayTime-=Time.deltaTime;
 		}else{
 			turnType=TurnType.none;
+			turnDirection=0;
 		}
 		
 		if(turnDirection!=0 ){
 			// No turn is made once the player is more than normalMaxShift past the turn point
-			// along its forward axis; the chosen direction is kept until then.
+			// along its forward axis; the chosen direction is kept until the window closes.
 			if(Vector3.Dot(tr.position-turnTrans.position,turnTrans.forward)>normalMaxShift){
 				return ;
 			}
@@ -400,6 +403,7 @@ public class Player : MonoBehaviour {
 			tr.position=reviveTrans.position;
 			tr.rotation=reviveTrans.rotation;
 		}
+		preLocation=tr.position;
 		invincibleLastTime=5;
 		forwardDirection=tr.forward;
 		normalShift=0;

@@ -35,8 +35,8 @@ public class SocialManager : MonoBehaviour
 
     public static void AndroidShare(string title, string content)
     {
-        // Only the macOS editor is skipped.
-        if (Application.platform == RuntimePlatform.OSXEditor)
+        // The share bridge exists only on Android.
+        if (Application.platform != RuntimePlatform.Android)
             return;
 
         // The ShareAndroid getter runs before the arguments are read, so currentActivity is

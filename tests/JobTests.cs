@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -33,6 +34,15 @@ public class JobTests : GameTest
 		Relaunch();
 		Assert.Equal(4, Data.self.Life);
 		Assert.False(At("UI/Daily").GetComponent<DailyPanel>().dailyTween.gameObject.activeSelf);
+
+		// Saved under a day-first locale, read the same day under another.
+		CultureInfo dayFirst = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		dayFirst.DateTimeFormat.ShortDatePattern = "dd/MM/yyyy";
+		CultureInfo.CurrentCulture = dayFirst;
+		try { Launch("Life=1"); }
+		finally { CultureInfo.CurrentCulture = CultureInfo.InvariantCulture; }
+		Relaunch();
+		Assert.Equal(4, Data.self.Life);
 	}
 
 	[Fact]
@@ -344,6 +354,11 @@ public class JobTests : GameTest
 		Assert.Null(At("UI/PanelManager/MainPanel/Start/en"));
 		Run("send UI/PanelManager ClickSetting", "send UI/PanelManager/OptionsPanel ChooseEnglish", "send UI/PanelManager/OptionsPanel Back");
 		Assert.Equal("Start", Label("MainPanel/Start/en"));
+
+		AudioSource gone = AudioPlayer.self.uiMusic;
+		Relaunch();
+		Run("send UI/PanelManager ClickSetting", "send UI/PanelManager/OptionsPanel OnMusicChange 0.8");
+		Assert.Equal(0.3f, gone.volume);
 	}
 
 	[Fact]
@@ -498,6 +513,7 @@ public class JobTests : GameTest
 		Run("send UI/PanelManager ShowConfirmExit", "send UI/PanelManager/ConfirmExitPanel Confirm");
 		GameObject book = At("UI/PanelManager/MainPanel/Book");
 		book.SetActive(false);
+		Run("wait 0.05");
 		Assert.True(book.activeInHierarchy);
 		Run("send UI/PanelManager ClickStart", "send UI/PanelManager/ChoosePanel/HelpPaper OnClick");
 		Assert.Null(At("UI/PanelManager/ChoosePanel/HelpPaper"));

@@ -107,6 +107,14 @@ public class RuleTests : GameTest
 		P.transform.position = new Vector3(0, 0, 81);
 		Run("enter RoadJunction/turn_both", "key A", "wait 0.05");
 		Assert.Equal(Vector3.forward, P.GetForwardDirection());
+		Run("wait 1.1");
+		P.transform.position = new Vector3(0, 0, 64);
+		Run("enter RoadJunction/turn_both", "wait 0.05");
+		Assert.Equal(Vector3.forward, P.GetForwardDirection());
+
+		StartEndless();
+		Run("enter RoadTurn/turn_left", "key D", "wait 0.05");
+		Assert.Equal(Vector3.forward, P.GetForwardDirection());
 
 		StartEndless();
 		Run("enter RoadJunction/turn_both", "wait 1.1", "key A", "wait 0.05");

@@ -32,9 +32,11 @@ namespace UnityEngine
 			public float time;
 		}
 
-		/// <summary>Drops every object, clock, input and log; PlayerPrefs are read from prefsPath.</summary>
+		/// <summary>Drops every object, awake scripts getting OnDestroy, and the clock, input and log; PlayerPrefs are read from prefsPath.</summary>
 		public static void Reset(string prefsPath)
 		{
+			foreach (MonoBehaviour b in behaviours.ToArray())
+				if (b.awoken) Call(b, "OnDestroy", null);
 			foreach (GameObject go in objects)
 			{
 				go.destroyed = true;
@@ -216,7 +218,9 @@ namespace UnityEngine
 			foreach (Component c in go.components)
 			{
 				c.destroyed = true;
-				if (c is MonoBehaviour b) behaviours.Remove(b);
+				if (!(c is MonoBehaviour b)) continue;
+				behaviours.Remove(b);
+				if (b.awoken) Call(b, "OnDestroy", null);
 			}
 			foreach (Transform t in go.transform.children) Forget(t.gameObject);
 		}

@@ -33,7 +33,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		bool active = true;
+		bool active = true, changing;
 		public string tag = "Untagged";
 		public int layer;
 
@@ -51,8 +51,15 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			if (destroyed || active == value) return;
+			if (changing)
+			{
+				Debug.LogError("GameObject is already being activated or deactivated.");
+				return;
+			}
 			active = value;
+			changing = true;
 			Engine.Sync(this, true);
+			changing = false;
 		}
 
 		internal void SetActiveQuietly(bool value) => active = value;
