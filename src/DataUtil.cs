@@ -41,22 +41,12 @@ public class DataUtil
 	/// </summary>
 	public static void SetBool(string name, bool val)
 	{
-		int test;
-		if (val == true)
-		{
-			test = 1;
-		}
-		else
-		{
-			test = 0;
-		}
-		PlayerPrefs.SetInt(name, test);
+		PlayerPrefs.SetInt(name, val ? 1 : 0);
 	}
 	
 	public static bool GetBool(string name)
 	{
 		// Any nonzero stored value counts as true.
-		int temp = (int) PlayerPrefs.GetInt(name, 0);
-		return temp==0?false:true;
+		return PlayerPrefs.GetInt(name, 0) != 0;
 	}
 }

@@ -25,7 +25,7 @@ public class GameManager : MonoBehaviour {
 		for(int i=0; i<characters.Length; i++)
 		{
 			// Only the saved character stays active and all others are hidden.
-			characters[i].SetActive(i==index ? true : false);
+			characters[i].SetActive(i==index);
 		}
 	}
 

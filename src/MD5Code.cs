@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections;
 
 using System;
 using System.Text;
@@ -143,7 +142,7 @@ public class MD5Code
 		{
 
 			// The offset of 60 is taken off again in Decode, so both must change together.
-			resultArray[i] = (Byte)(resultArray[i] + (Byte)(60));
+			resultArray[i] = (Byte)(resultArray[i] + 60);
 
 		}
 
@@ -175,7 +174,7 @@ public class MD5Code
 
 		{
 
-			byteArray[i] = (Byte)(byteArray[i] - (Byte)(60));
+			byteArray[i] = (Byte)(byteArray[i] - 60);
 
 		}
 
@@ -187,15 +186,15 @@ public class MD5Code
 
 			// Rebuilds three bytes from each group of four six-bit values, the reverse of Encode's
 			// split.
-			resultArray[i*3] = (Byte)((Byte)(byteArray[i*4])<<2);
+			resultArray[i*3] = (Byte)(byteArray[i*4]<<2);
 
-			resultArray[i*3] = (Byte)(resultArray[i*3] + (Byte)((Byte)(byteArray[i*4+1]) >>4));
+			resultArray[i*3] = (Byte)(resultArray[i*3] + (Byte)(byteArray[i*4+1] >>4));
 
-			resultArray[i*3+1] = (Byte)((Byte)(byteArray[i*4+1])<<4);
+			resultArray[i*3+1] = (Byte)(byteArray[i*4+1]<<4);
 
-			resultArray[i*3+1] = (Byte)(resultArray[i*3+1] + (Byte)((Byte)(byteArray[i*4+2])>> 2));
+			resultArray[i*3+1] = (Byte)(resultArray[i*3+1] + (Byte)(byteArray[i*4+2]>> 2));
 
-			resultArray[i*3+2] = (Byte)((Byte)(byteArray[i*4+2])<<6);
+			resultArray[i*3+2] = (Byte)(byteArray[i*4+2]<<6);
 
 			resultArray[i*3+2] = (Byte)(resultArray[i*3+2] + byteArray[i*4+3]);
 
