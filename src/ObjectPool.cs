@@ -77,8 +77,8 @@ public class ObjectPool : MonoBehaviour
             }
         }
         //create new
-        int obj = prefabs.Length;
-        for (int i = 0; i < obj; ++i)
+        int len = prefabs.Length;
+        for (int i = 0; i < len; ++i)
         {
             if (prefabs[i].name.Equals(_tag))
             {

@@ -15,8 +15,8 @@ public class SocialManager : MonoBehaviour
         {
             if (shareAndroid == null)
             {
-                AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                currentActivity = jc1.GetStatic<AndroidJavaObject>("currentActivity");
+                AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
                 shareAndroid = new AndroidJavaClass("com.synolin.share.ShareAndroid");
             }
