@@ -23,12 +23,11 @@ public class PanelManager : MonoBehaviour {
 	public GameObject[] enableOnAwake;
 
 	/// <summary>
-	/// Screen.sleepTimeout of -1 equals SleepTimeout.NeverSleep, so the screen stays on during
-	/// play.
+	/// The screen never sleeps, so it stays on during play.
 	/// </summary>
 	void Awake() {
 		self = this;
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	// Use this for initialization
